@@ -29,33 +29,28 @@ public static class Program
 		player.AddComponent<rayct> ();
 		var ej = player.AddComponent<enjoy> ();
 		player.AddComponent<enmove> ();
-		js = new GameObject ("joystick").AddComponent<Joystick> ();
 		ej.rb = rb;
-		ej.joystick = js;
+		ej.joystick = js = new GameObject ("joystick").AddComponent<Joystick> ();
 		ej.moveSpeed = 4;
 		flash = new GameObject ("flash").AddComponent<ParticleSystem> ();
-		if (scene == "soldier") {
-			enemy = new GameObject ("soldier");
-			enemy.transform.position = new Vector3 (0, 0, 10);
-			var ani = enemy.AddComponent<Animator> ();
-			var sk = enemy.AddComponent<Rigidbody> ();
-			enemy.AddComponent<Collider> ();
+		enemy = new GameObject (scene == "soldier" ? scene : "skeleton");
+		var ani = enemy.AddComponent<Animator> ();
+		if (enemy.name == "soldier") {
+			enemy.transform.position = Vector3.forward * 10;
 			var ra = enemy.AddComponent<rigidatt> ();
+			ra.sk = enemy.AddComponent<Rigidbody> ();
+			enemy.AddComponent<Collider> ();
 			ra.ani = ani;
-			ra.sk = sk;
 			ra.enemy = rb;
 			ra.ps = flash;
 			return;
 		}
-		enemy = new GameObject ("skeleton");
-		enemy.transform.position = new Vector3 (0, 0, 40);
-		var an = enemy.AddComponent<Animator> ();
+		enemy.transform.position = Vector3.forward * 40;
 		enemy.AddComponent<AudioSource> ();
 		enemy.AddComponent<NavMeshAgent> ();
-		var cc = enemy.AddComponent<CharacterController> ();
 		var ea = enemy.AddComponent<enemyatt> ();
-		ea.ani = an;
-		ea.cc = cc;
+		ea.cc = enemy.AddComponent<CharacterController> ();
+		ea.ani = ani;
 		ea.enemy = rb;
 		ea.ps = flash;
 		ea.look = player;
@@ -80,7 +75,7 @@ public static class Program
 			if (Enum.GetNames<KeyCode> ().Contains (w))
 				keys.Add (Enum.Parse<KeyCode> (w));
 			else if (xy.Length != 2 || !float.TryParse (xy[0], out x) || !float.TryParse (xy[1], out y))
-				Console.WriteLine ("not a key, frame count or x,y: " + w);
+				Console.WriteLine ("unknown: " + w);
 		}
 		js.Drag (x, y);
 		for (int i = 0; i < frames && Application.isPlaying; i++)

@@ -44,6 +44,7 @@ public class enemyatt : MonoBehaviour
 	}
 	public void psoff()
 	{
+		ps.Stop();
 	}
 	void OnCollisionEnter(Collision col)
 	{
@@ -51,6 +52,7 @@ public class enemyatt : MonoBehaviour
 	// Update is called once per frame
 	void Update ()
 	{
+		ts ();
 		skfol ();
 
 		// Forward movement.
@@ -152,7 +154,8 @@ public class enemyatt : MonoBehaviour
 	}
 	public void upres()
 	{
-
+		enemy.constraints = RigidbodyConstraints.FreezePositionZ;
+		enemy.constraints = RigidbodyConstraints.None;
 	}
 	public  bool restartst()
 	{
@@ -193,10 +196,11 @@ public class enemyatt : MonoBehaviour
 	}
 	public void attackcountplus()
 	{
-
+		attackcount++;
 	}
 	public bool attackcountzero()
 	{
+		attackcount=0;
 		return true;
 	}
 }

@@ -48,8 +48,12 @@ public class GameTests
 		Assert.InRange (Enemy.z, 18.9f, 19);
 		Assert.False (Program.enemy.GetComponent<NavMeshAgent> ().enabled);
 		var at = Player;
+		var output = new System.IO.StringWriter ();
+		System.Console.SetOut (output);
 		Program.Play ("60 UpArrow 0,1");
 		Assert.Equal (at, Player);
+		// The sword sound isn't restarted while it plays.
+		Assert.Equal (2, output.ToString ().Split ("sword").Length);
 	}
 
 	[Fact]
@@ -109,5 +113,52 @@ public class GameTests
 		Assert.Equal ("dead", State);
 		Program.Play ("60 UpArrow");
 		Assert.True (Player.z < 0);
+	}
+
+	[Fact]
+	public void TheFlashStopsASecondAfterAShot ()
+	{
+		Program.Load ("skeleton");
+		Shoot ();
+		Program.Play ("58");
+		Assert.True (Program.flash.isPlaying);
+		Program.Play ("1");
+		Assert.False (Program.flash.isPlaying);
+	}
+
+	[Fact]
+	public void UpButtonPushesThePlayerAndItsReleaseStopsIt ()
+	{
+		Program.Load ("skeleton");
+		var sk = Program.enemy.GetComponent<enemyatt> ();
+		sk.updir ();
+		Program.Play ("60");
+		Assert.True (Player.z > 0);
+		sk.upres ();
+		var at = Player;
+		Program.Play ("60");
+		Assert.Equal (at, Player);
+	}
+
+	[Fact]
+	public void AttackCountCountsAndResets ()
+	{
+		Program.Load ("skeleton");
+		Program.Play ("");
+		var sk = Program.enemy.GetComponent<enemyatt> ();
+		sk.attackcountplus ();
+		sk.attackcountplus ();
+		Assert.Equal (2, enemyatt.attackcount);
+		Assert.True (sk.attackcountzero ());
+		Assert.Equal (0, enemyatt.attackcount);
+	}
+
+	[Fact]
+	public void HoldingTTeleportsTheSkeleton ()
+	{
+		Program.Load ("skeleton");
+		Program.Play ("1 T");
+		Assert.Equal (-10, Enemy.x);
+		Assert.Equal (0, Enemy.z);
 	}
 }
