@@ -63,7 +63,7 @@ public static class Program
 	public static void Play (string line)
 	{
 		var words = line.Split (' ', StringSplitOptions.RemoveEmptyEntries).ToList ();
-		int frames = 1;
+		int frames;
 		if (words.Count > 0 && int.TryParse (words[0], out frames))
 			words.RemoveAt (0);
 		else
