@@ -42,8 +42,7 @@ void Update () {
 		
 		if (Input.GetKey (KeyCode.RightArrow)) {
 			
-			skattacked = true;
-					ani.Play("dead");
+			enemy.AddForce(Vector3.right * Time.deltaTime * -enemyforce);
 		}
 		
 		if (Input.GetKeyUp (KeyCode.KeypadEnter)) {

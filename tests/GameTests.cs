@@ -106,6 +106,8 @@ public class GameTests
 	public void SoldierWalksUpToThePlayerAndEnterKillsIt ()
 	{
 		Program.Load ("soldier");
+		Program.Play ("60 RightArrow");
+		Assert.True (Player.x < -1);
 		Program.Play ("300");
 		Assert.Equal ("walk", State);
 		Assert.InRange (Enemy.z, 2.9f, 3.01f);
